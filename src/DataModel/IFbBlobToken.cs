@@ -1,0 +1,28 @@
+namespace Talrotro.FunctionBuilder.Model.DataModel
+{
+    using Talrotro.FunctionBuilder.Common;
+    using Talrotro.FunctionBuilder.Common.Enumerations;
+    using Talrotro.FunctionBuilder.Common.Errors;
+    using Talrotro.FunctionBuilder.Common.Interfaces;
+    using Talrotro.FunctionBuilder.Metadata.Services;
+    using Talrotro.FunctionBuilder.Model;
+    using Talrotro.FunctionBuilder.Model.Enumerations;
+    using Talrotro.FunctionBuilder.Model.Services;
+    using Talrotro.FunctionBuilder.Resources.Resources;
+
+    /// <summary>
+    /// Text token holding a blob of a function.
+    /// </summary>
+    public interface IFbBlobToken : IFbTextToken
+    {
+        /// <summary>
+        /// The function token this blob belongs to.
+        /// </summary>
+        IFbFunctionToken Function { get; }
+        bool IsVisible { get; set; }
+        /// <summary>
+        /// Marks the text as a literal value rather than one that is interpreted.
+        /// </summary>
+        bool IsValueLiteral { get; set; }
+    }
+}
