@@ -1,4 +1,3 @@
-using Talrotro.FunctionBuilder.Metadata.Interfaces;
 using Talrotro.FunctionBuilder.Model.DataModel;
 using Talrotro.FunctionBuilder.Model.Enumerations;
 

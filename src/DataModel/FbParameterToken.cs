@@ -32,7 +32,7 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
         {
             get
             {
-                var parameterIdToken = OfType<IFbParameterIdToken>().FirstOrDefault();
+                var parameterIdToken = this.OfType<IFbParameterIdToken>().FirstOrDefault();
                 if (parameterIdToken == null)
                 {
                     throw new InvalidOperationException("ParameterIdToken is absent in FbParameterToken");
@@ -49,7 +49,7 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
 
                 // All existing id tokens are removed before the new one goes to index 0, so
                 // exactly one remains.
-                OfType<IFbParameterIdToken>().ToList().ForEach(p => Remove(p));
+                this.OfType<IFbParameterIdToken>().ToList().ForEach(p => Remove(p));
                 Insert(0, value);
 
                 SanityCheck();
@@ -416,8 +416,8 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
         protected override void SanityCheck()
         {
             // The id token must exist exactly once and sit at index 0.
-            if (OfType<FbParameterIdToken>().Count() != 1 ||
-                IndexOf(OfType<FbParameterIdToken>().First()) != 0)
+            if (this.OfType<FbParameterIdToken>().Count() != 1 ||
+                IndexOf(this.OfType<FbParameterIdToken>().First()) != 0)
             {
                 throw new DataModelSanityException(
                     "FbParameterToken illegal state: no parameter id token");

@@ -6,7 +6,7 @@ using Talrotro.FunctionBuilder.Common.Data;
 using Talrotro.FunctionBuilder.Common.Enumerations;
 using Talrotro.FunctionBuilder.Common.Parsers;
 using Talrotro.FunctionBuilder.Model.Enumerations;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Text;
 
 namespace Talrotro.FunctionBuilder.Model.DataModel

@@ -7,7 +7,6 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
     using Talrotro.FunctionBuilder.Model;
     using Talrotro.FunctionBuilder.Model.Enumerations;
     using Talrotro.FunctionBuilder.Common.Errors;
-    using Talrotro.FunctionBuilder.Common.Interfaces;
     using Talrotro.FunctionBuilder.Common;
     using Talrotro.FunctionBuilder.Common.Data;
 

@@ -3,12 +3,8 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
     using Talrotro.FunctionBuilder.Common;
     using Talrotro.FunctionBuilder.Common.Enumerations;
     using Talrotro.FunctionBuilder.Common.Errors;
-    using Talrotro.FunctionBuilder.Common.Interfaces;
-    using Talrotro.FunctionBuilder.Metadata.Services;
     using Talrotro.FunctionBuilder.Model;
     using Talrotro.FunctionBuilder.Model.Enumerations;
-    using Talrotro.FunctionBuilder.Model.Services;
-    using Talrotro.FunctionBuilder.Resources.Resources;
 
     /// <summary>
     /// Text token holding a blob of a function.

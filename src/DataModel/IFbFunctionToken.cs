@@ -6,14 +6,8 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
     using Talrotro.FunctionBuilder.Common;
     using Talrotro.FunctionBuilder.Common.Enumerations;
     using Talrotro.FunctionBuilder.Common.Errors;
-    using Talrotro.FunctionBuilder.Common.Interfaces;
-    using Talrotro.FunctionBuilder.Metadata.Interfaces;
-    using Talrotro.FunctionBuilder.Metadata.Services;
     using Talrotro.FunctionBuilder.Model;
     using Talrotro.FunctionBuilder.Model.Enumerations;
-    using Talrotro.FunctionBuilder.Model.Services;
-    using Talrotro.FunctionBuilder.Model.Services.Interop;
-    using Talrotro.FunctionBuilder.Resources.Resources;
     using Talrotro.FunctionBuilder.Metadata.Enumerations;
     using Talrotro.FunctionBuilder.Common.Data;
     using System.Windows;

@@ -3,7 +3,6 @@ using Talrotro.FunctionBuilder.Model.Enumerations;
 namespace Talrotro.FunctionBuilder.Model.DataModel
 {
     using Talrotro.FunctionBuilder.Common.Errors;
-    using Talrotro.FunctionBuilder.Common.Interfaces;
     using Talrotro.FunctionBuilder.Model;
     using Talrotro.FunctionBuilder.Model.Enumerations;
 

@@ -4,11 +4,8 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
     using Talrotro.FunctionBuilder.Common.Enumerations;
     using Talrotro.FunctionBuilder.Common.Errors;
     using Talrotro.FunctionBuilder.Common.Data;
-    using Talrotro.FunctionBuilder.Common.Interfaces;
     using Talrotro.FunctionBuilder.Model;
     using Talrotro.FunctionBuilder.Model.Enumerations;
-    using Talrotro.FunctionBuilder.Model.Services;
-    using Talrotro.FunctionBuilder.Resources.Resources;
 
     /// <summary>
     /// Parameter Id token interface.

@@ -1,7 +1,6 @@
 namespace Talrotro.FunctionBuilder.Model.DataModel
 {
     using Talrotro.FunctionBuilder.Common.Errors;
-    using Talrotro.FunctionBuilder.Common.Interfaces;
     using Talrotro.FunctionBuilder.Model;
     using Talrotro.FunctionBuilder.Model.Enumerations;
 
