@@ -205,7 +205,7 @@ namespace Talrotro.FunctionBuilder.Model.DataModel {
          overrides.Join(Parameters.Where(p => p.ParameterType == FbParameterTypeEnum.Function), ov => ov.OverrideId, p => p.ParameterId, (ov, token) => new Tuple<OverrideInfo, IFbParameterToken>(ov, token)).ToList()
             .ForEach(tuple =>
             {
-               tuple.Item2.GetFirstFbTextToken().Text = tuple.Item1.OverrideValue;
+               tuple.Item2.Values.First().GetFirstFbTextToken().Text = tuple.Item1.OverrideValue;
                tuple.Item2.Values.First().IsValueLiteral = tuple.Item1.IsOverrideValueLiteral;
             });
 

@@ -235,18 +235,18 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
                 }
                 else
                 {
-                    // At most one open multi-quote survives, and only at index 0. If none is left,
-                    // one is inserted at the front.
+                    // At most one open multi-quote survives, and only at index 1, just after the
+                    // parameter id. If none is left, one is inserted there.
                     Parts.OfType<IFbLiteralToken>()
                         .Where(lt => !isValueLiteral && lt.LiteralTokenValue == FbLiteralTokenValueEnum.OpenMultiQuote)
-                        .Where(lt => IndexOf(lt) != 0).ToList().ForEach(mpft => Remove(mpft));
+                        .Where(lt => IndexOf(lt) != 1).ToList().ForEach(mpft => Remove(mpft));
 
                     if (!isValueLiteral)
                     {
                         if (Parts.OfType<IFbLiteralToken>().All(lt =>
                             lt.LiteralTokenValue != FbLiteralTokenValueEnum.OpenMultiQuote))
                         {
-                            Insert(0, new FbLiteralToken
+                            Insert(1, new FbLiteralToken
                             {
                                 LiteralTokenValue = FbLiteralTokenValueEnum.OpenMultiQuote,
                                 UniqueIdentifier = Guid.NewGuid()

@@ -138,11 +138,13 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
             }
 
             var fbBlobToken = rv as IFbBlobToken;
-            // A hidden blob is skipped by recursing from it in the same direction. For LeftMost
-            // and RightMost this can pick the same blob again.
+            // A hidden blob is skipped by searching on from it toward the inside: Left and Right
+            // keep their direction, RightMost goes on Left and LeftMost goes on Right.
             if (fbBlobToken != null && !fbBlobToken.IsVisible)
             {
-                return GetSelectablePeerOf(fbBlobToken, fbTokenDirection);
+                return GetSelectablePeerOf(fbBlobToken,
+                    fbTokenDirection == FbTokenDirectionEnum.RightMost ? FbTokenDirectionEnum.Left
+                    : fbTokenDirection == FbTokenDirectionEnum.LeftMost ? FbTokenDirectionEnum.Right : fbTokenDirection);
             }
 
             if (rv != null && !rv.IsSelectable)
