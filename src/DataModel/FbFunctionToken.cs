@@ -99,8 +99,9 @@ namespace Talrotro.FunctionBuilder.Model.DataModel {
          // after whatever parts are already there. UpdatePunctuation has to be run afterward to
          // restore the bracket order.
          set {
+            var parameters = value.ToList();
             this.OfType<IFbParameterToken>().ToList().ForEach(p => Remove(p));
-            value.ToList().ForEach(Add);
+            parameters.ForEach(Add);
             SanityCheck();
          }
       }      
@@ -110,8 +111,9 @@ namespace Talrotro.FunctionBuilder.Model.DataModel {
             return this.OfType<IFbBlobToken>();
          }
          set {
+            var blobs = value.ToList();
             this.OfType<IFbBlobToken>().ToList().ForEach(p => Remove(p));
-            value.ToList().ForEach(Add);
+            blobs.ForEach(Add);
             SanityCheck();
          }
       }      
@@ -210,8 +212,9 @@ namespace Talrotro.FunctionBuilder.Model.DataModel {
             });
 
          // This pass runs after the update pass and checks Parameters again, so an id that already
-         // matched is never added twice.
-         overrides.Where(ov => !string.IsNullOrWhiteSpace(ov.OverrideValue) && Parameters.Where(p => p.ParameterType == FbParameterTypeEnum.Function).All(p => p.ParameterId != ov.OverrideId)).ToList()
+         // matched is never added twice. A new id given twice is added once, and the last wins.
+         overrides.Where(ov => !string.IsNullOrWhiteSpace(ov.OverrideValue) && Parameters.Where(p => p.ParameterType == FbParameterTypeEnum.Function).All(p => p.ParameterId != ov.OverrideId))
+            .GroupBy(ov => ov.OverrideId).Select(g => g.Last()).ToList()
             .ForEach(ov =>
             {
                IFbParameterToken overrideParameter = CreateParameterToken();

@@ -112,9 +112,10 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
             get => Parts.OfType<IFbParameterValueToken>();
             set {
                 // Only value tokens are replaced; literal tokens such as quotes and separators
-                // stay in place.
+                // stay in place. The new values are read first, so a view over these values works.
+                var values = value.ToList();
                 Values.ToList().ForEach(v => Remove(v));
-                value.ToList().ForEach(Add);
+                values.ForEach(Add);
 
                 SanityCheck();
             }
@@ -303,12 +304,11 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
                         });
                     });
 
-                // First() throws when there are no values, so this branch needs at least one
-                // value. Multi-value support is then kept only while the first value has no
+                // Multi-value support is kept only while the first value, if any, has no
                 // universe function. The quote and separator layout built above is not redone
                 // until the next call.
-                IsSupportsMultiValue = Parts.OfType<IFbParameterValueToken>().First().UniverseFunction ==
-                                       FbUniverseFunctionEnum.None;
+                IsSupportsMultiValue = (Parts.OfType<IFbParameterValueToken>().FirstOrDefault()?.UniverseFunction ??
+                                        FbUniverseFunctionEnum.None) == FbUniverseFunctionEnum.None;
                 IsNestingQuotes = !IsSupportsMultiValue;
             }
             else
@@ -316,7 +316,10 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
                 Parts.OfType<IFbLiteralToken>().Where(lt =>
                         lt.LiteralTokenValue == FbLiteralTokenValueEnum.OpenMultiValue ||
                         lt.LiteralTokenValue == FbLiteralTokenValueEnum.CloseMultiValue ||
-                        lt.LiteralTokenValue == FbLiteralTokenValueEnum.NormalListSeparator).ToList()
+                        lt.LiteralTokenValue == FbLiteralTokenValueEnum.OpenMultiQuote ||
+                        lt.LiteralTokenValue == FbLiteralTokenValueEnum.CloseMultiQuote ||
+                        lt.LiteralTokenValue == FbLiteralTokenValueEnum.NormalListSeparator ||
+                        lt.LiteralTokenValue == FbLiteralTokenValueEnum.PipeListSeparator).ToList()
                     .ForEach(lt => Remove(lt));
             }
         }

@@ -63,11 +63,12 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
             {
                 // ToList is needed before removing: removing while enumerating the live view would
                 // invalidate the List enumerator and throw. The value parts keep their positions,
-                // and the new overrides are appended after them.
+                // and the new overrides, read before the removal, are appended after them.
+                var overrides = value.ToList();
                 this.Overrides.ToList().ForEach(o => this.Remove(o));
                 // The Parent of added tokens is not set here. A later BuildParentHierarchy call is
                 // needed if callers rely on Parent.
-                value.ToList().ForEach(this.Add);
+                overrides.ForEach(this.Add);
             }
         }
 
@@ -82,9 +83,10 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
 
                 // Removal is by equality, one occurrence at a time, so duplicate references are
                 // all removed because each appears in the snapshot. New parts are appended after
-                // any existing overrides.
+                // any existing overrides. The new parts are read before the removal.
+                var valueParts = value.ToList();
                 this.ValueParts.ToList().ForEach(v => this.Remove(v));
-                value.ToList().ForEach(this.Add);
+                valueParts.ForEach(this.Add);
                 // SanityCheck runs after the new parts are in place, so any normalisation it
                 // performs sees the final list.
                 this.SanityCheck();

@@ -35,10 +35,12 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
             get { return this; }
             set
             {
-                // Clear removes the children without disposing them or clearing their Parent.
-                // Callers own any tokens they drop.
+                // The new parts are read before the clear, so a view over this token's own parts
+                // keeps its matches. Clear removes the children without disposing them or
+                // clearing their Parent. Callers own any tokens they drop.
+                var newParts = value.ToList();
                 this.Clear();
-                value.ToList().ForEach(this.Add);
+                newParts.ForEach(this.Add);
                 this.SanityCheck();
             }
         }

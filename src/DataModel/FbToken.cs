@@ -132,10 +132,11 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
             get { return this._errors.AsEnumerable(); }
             set
             {
-                this._errors.Clear();
                 // The input is snapshotted before clearing, so assigning this token's own Errors
-                // back still yields an empty list. The clear runs first.
-                value.ToList().ForEach(this._errors.Add);
+                // back keeps them.
+                var errors = value.ToList();
+                this._errors.Clear();
+                errors.ForEach(this._errors.Add);
             }
         }
         #endregion
@@ -265,9 +266,8 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
         /// <summary>Gets the ultimate parent token in the hierarchy.</summary>
         public IFbToken GetUltimateParent()
         {
-            var rv = this.Parent;
-            // This assumes Parent is non-null, and it throws a NullReferenceException on a root
-            // token. The root itself is never returned as its own ultimate parent.
+            IFbToken rv = this;
+            // A root token is its own ultimate parent.
             while (rv.Parent != null)
             {
                 rv = rv.Parent;

@@ -47,8 +47,8 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
         }
 
         /// <summary>
-        /// Setting this replaces every member: the collection is cleared first, then each value is
-        /// added in order, then checked.
+        /// Setting this replaces every member: the value is read, the collection is cleared, then
+        /// each value is added in order, then checked.
         /// </summary>
         public IEnumerable<IFbToken> Members
         {
@@ -58,10 +58,11 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
             }
             set
             {
+                // The incoming sequence is copied to a list before the clear, so a value that
+                // enumerates this hierarchy itself is read in full.
+                var members = value.ToList();
                 this.Clear();
-                // The incoming sequence is copied to a list before adding, so a value that
-                // enumerates this hierarchy itself is read in full before the adds.
-                value.ToList().ForEach(this.Add);
+                members.ForEach(this.Add);
                 // Parents and unique identifiers are not reset here; call SetParents and
                 // InitializeUniqueIdentifiers afterwards when new tokens were added.
                 this.SanityCheck();

@@ -48,6 +48,21 @@ namespace Talrotro.FunctionBuilder.Model.Tests
         }
 
         [Fact]
+        public void AssigningAFilteredViewOfItsOwnPartsKeepsTheMatchingOnes()
+        {
+            Build.Function("F", out IFbFunctionToken function);
+            IFbParameterToken fields = Build.Parameter(function, "Fields", true, "", "b");
+            function.UpdatePunctuation();
+
+            fields.Values = fields.Values.Where(v => v.HasContent);
+            var functionToken = (FbFunctionToken)function;
+            functionToken.Parts = functionToken.Parts.Where(p => !(p is IFbLiteralToken));
+
+            Assert.Equal(new[] { "b" }, fields.Values.Select(v => v.GetStringValue()));
+            Assert.Equal(new[] { fields }, function.Parameters);
+        }
+
+        [Fact]
         public void NewParametersGoBeforeAnUnassignedOneOrAtAGivenIndex()
         {
             Build.Function("F", out IFbFunctionToken function);

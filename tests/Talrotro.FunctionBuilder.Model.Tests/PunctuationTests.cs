@@ -77,5 +77,34 @@ namespace Talrotro.FunctionBuilder.Model.Tests
             fields.UpdatePunctuation();
             Assert.Equal("ParameterId a PipeListSeparator b", Shape(fields));
         }
+
+        [Fact]
+        public void AParameterThatStopsBeingMultiValueLosesItsQuotesAndSeparators()
+        {
+            Build.Function("F", out IFbFunctionToken function);
+            function.BbFunctionFlags = BbFunctionFlagsEnum.UsePipe;
+            IFbParameterToken fields = Build.Parameter(function, "Fields", true, "a", "b");
+            fields.UpdatePunctuation();
+
+            fields.Values.First().UniverseFunction = FbUniverseFunctionEnum.Members;
+            fields.UpdatePunctuation();
+            fields.UpdatePunctuation();
+
+            Assert.False(fields.IsSupportsMultiValue);
+            Assert.Equal("ParameterId members('a') b", Shape(fields));
+        }
+
+        [Fact]
+        public void AMultiValueParameterWithNoValuesLeftKeepsMultiValue()
+        {
+            Build.Function("F", out IFbFunctionToken function);
+            IFbParameterToken fields = Build.Parameter(function, "Fields", true, "", "");
+            fields.RemoveContentlessValues();
+
+            fields.UpdatePunctuation();
+
+            Assert.True(fields.IsSupportsMultiValue);
+            Assert.Equal("ParameterId", Shape(fields));
+        }
     }
 }

@@ -58,6 +58,7 @@ namespace Talrotro.FunctionBuilder.Model.Tests
             Assert.Same(security, text.SeekUp<IFbParameterToken>(p => p.IsMandatory));
             Assert.Null(text.SeekUp<IFbParameterToken>(p => !p.IsMandatory));
             Assert.Same(hierarchy, text.GetUltimateParent());
+            Assert.Same(hierarchy, hierarchy.GetUltimateParent());
         }
     }
 }
