@@ -15,14 +15,14 @@ namespace Talrotro.FunctionBuilder.Model
         /// Tokens call the overload that matches their own interface type; the IFbToken overload
         /// catches every type without a more specific one.
         /// </summary>
-        void Receive(IFbTokenHierarchy token, T b);
-        void Receive(IFbFunctionToken token, T b);
-        void Receive(IFbFunctionIdToken token, T b);
-        void Receive(IFbParameterToken token, T b);
-        void Receive(IFbParameterValueToken token, T b);
-        void Receive(IFbBlobToken token, T b);
-        void Receive(IFbTextToken token, T b);
-        void Receive(IFbToken token, T b);
+        void Receive(IFbTokenHierarchy token, T parameter);
+        void Receive(IFbFunctionToken token, T parameter);
+        void Receive(IFbFunctionIdToken token, T parameter);
+        void Receive(IFbParameterToken token, T parameter);
+        void Receive(IFbParameterValueToken token, T parameter);
+        void Receive(IFbBlobToken token, T parameter);
+        void Receive(IFbTextToken token, T parameter);
+        void Receive(IFbToken token, T parameter);
     }
 
 }

@@ -256,7 +256,7 @@ namespace Talrotro.FunctionBuilder.Model.DataModel {
 
          // The open bracket belongs at index 1, just after the function id. Any open-function
          // literal found elsewhere is removed, and one is inserted only when none is left.
-         Parts.OfType<IFbLiteralToken>().Where(lt => lt.LiteralTokenValue == FbLiteralTokenValueEnum.OpenFunction).Where(lt => IndexOf(lt) != 1).ToList().ForEach(mpft => Remove(mpft));
+         Parts.OfType<IFbLiteralToken>().Where(lt => lt.LiteralTokenValue == FbLiteralTokenValueEnum.OpenFunction).Where(lt => IndexOf(lt) != 1).ToList().ForEach(lt => Remove(lt));
          if (Parts.OfType<IFbLiteralToken>().All(lt => lt.LiteralTokenValue != FbLiteralTokenValueEnum.OpenFunction)) {
             this.Insert(1, new FbLiteralToken() {
                LiteralTokenValue = FbLiteralTokenValueEnum.OpenFunction, 
@@ -269,7 +269,7 @@ namespace Talrotro.FunctionBuilder.Model.DataModel {
          int indexOfLastToken = Count - 1;
          // A close-function literal is kept only when it is already the last part. One is appended
          // when none remains.
-         Parts.OfType<IFbLiteralToken>().Where(lt => lt.LiteralTokenValue == FbLiteralTokenValueEnum.CloseFunction).Where(lt => IndexOf(lt) != indexOfLastToken).ToList().ForEach(mpft => Remove(mpft));
+         Parts.OfType<IFbLiteralToken>().Where(lt => lt.LiteralTokenValue == FbLiteralTokenValueEnum.CloseFunction).Where(lt => IndexOf(lt) != indexOfLastToken).ToList().ForEach(lt => Remove(lt));
          if (Parts.OfType<IFbLiteralToken>().All(lt => lt.LiteralTokenValue != FbLiteralTokenValueEnum.CloseFunction)) {
             this.Add(new FbLiteralToken() {
                LiteralTokenValue = FbLiteralTokenValueEnum.CloseFunction, 
@@ -353,22 +353,22 @@ namespace Talrotro.FunctionBuilder.Model.DataModel {
       /// function, but it is not added to the parts; the caller does that.
       /// </summary>
       public IFbParameterToken CreateParameterToken() {
-         FbParameterToken tempTokenForBuildHierarchy = new FbParameterToken() {
+         FbParameterToken parameterToken = new FbParameterToken() {
             Values = new FbParameterValueToken[] { new FbParameterValueToken() { 
                ValueParts = new FbToken[] { new FbTextToken() { Text = null, UniqueIdentifier = Guid.NewGuid() } }, UniqueIdentifier = Guid.NewGuid() 
             }},
             UniqueIdentifier = Guid.NewGuid()
          };
-         tempTokenForBuildHierarchy.BuildParentHierarchy(this);  // this method basically sets the parent as this token...
-         return tempTokenForBuildHierarchy;
+         parameterToken.BuildParentHierarchy(this);  // this method basically sets the parent as this token...
+         return parameterToken;
       }
 
       public void InsertNewParameter(IFbParameterToken parameterToken) {
-         // Find the last token that is non-compliant and insert the new parameter token ahead of it
-         // If all parameters are compliant, then insert the token at the end of the parameter list
-         IFbParameterToken non_compliant_parameter_token = Parameters.LastOrDefault(p => p.IsUnassigned);
-         if (non_compliant_parameter_token != null) {
-            Insert(IndexOf(non_compliant_parameter_token), parameterToken);
+         // Find the last unassigned parameter and insert the new parameter token ahead of it
+         // If all parameters are assigned, then insert the token at the end of the parameter list
+         IFbParameterToken unassignedParameterToken = Parameters.LastOrDefault(p => p.IsUnassigned);
+         if (unassignedParameterToken != null) {
+            Insert(IndexOf(unassignedParameterToken), parameterToken);
          }
          else {
             Add(parameterToken);

@@ -232,7 +232,7 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
                     Parts.OfType<IFbLiteralToken>().Where(lt =>
                             lt.LiteralTokenValue == FbLiteralTokenValueEnum.OpenMultiQuote ||
                             lt.LiteralTokenValue == FbLiteralTokenValueEnum.CloseMultiQuote).ToList()
-                        .ForEach(mpft => Remove(mpft));
+                        .ForEach(lt => Remove(lt));
                 }
                 else
                 {
@@ -240,7 +240,7 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
                     // parameter id. If none is left, one is inserted there.
                     Parts.OfType<IFbLiteralToken>()
                         .Where(lt => !isValueLiteral && lt.LiteralTokenValue == FbLiteralTokenValueEnum.OpenMultiQuote)
-                        .Where(lt => IndexOf(lt) != 1).ToList().ForEach(mpft => Remove(mpft));
+                        .Where(lt => IndexOf(lt) != 1).ToList().ForEach(lt => Remove(lt));
 
                     if (!isValueLiteral)
                     {
@@ -261,7 +261,7 @@ namespace Talrotro.FunctionBuilder.Model.DataModel
                     Parts.OfType<IFbLiteralToken>()
                         .Where(lt => !isValueLiteral && lt.LiteralTokenValue == FbLiteralTokenValueEnum.CloseMultiQuote)
                         .Where(lt => IndexOf(lt) != indexOfLastToken).ToList()
-                        .ForEach(mpft => Remove(mpft));
+                        .ForEach(lt => Remove(lt));
 
                     if (!isValueLiteral)
                     {

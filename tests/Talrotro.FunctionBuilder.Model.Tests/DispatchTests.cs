@@ -11,14 +11,14 @@ namespace Talrotro.FunctionBuilder.Model.Tests
         /// </summary>
         private class Recorder : IFbTokenDispatchee<List<string>>
         {
-            public void Receive(IFbTokenHierarchy token, List<string> b) => b.Add("Hierarchy");
-            public void Receive(IFbFunctionToken token, List<string> b) => b.Add("Function");
-            public void Receive(IFbFunctionIdToken token, List<string> b) => b.Add("FunctionId");
-            public void Receive(IFbParameterToken token, List<string> b) => b.Add("Parameter");
-            public void Receive(IFbParameterValueToken token, List<string> b) => b.Add("Value");
-            public void Receive(IFbBlobToken token, List<string> b) => b.Add("Blob");
-            public void Receive(IFbTextToken token, List<string> b) => b.Add("Text");
-            public void Receive(IFbToken token, List<string> b) => b.Add("Token");
+            public void Receive(IFbTokenHierarchy token, List<string> parameter) => parameter.Add("Hierarchy");
+            public void Receive(IFbFunctionToken token, List<string> parameter) => parameter.Add("Function");
+            public void Receive(IFbFunctionIdToken token, List<string> parameter) => parameter.Add("FunctionId");
+            public void Receive(IFbParameterToken token, List<string> parameter) => parameter.Add("Parameter");
+            public void Receive(IFbParameterValueToken token, List<string> parameter) => parameter.Add("Value");
+            public void Receive(IFbBlobToken token, List<string> parameter) => parameter.Add("Blob");
+            public void Receive(IFbTextToken token, List<string> parameter) => parameter.Add("Text");
+            public void Receive(IFbToken token, List<string> parameter) => parameter.Add("Token");
         }
 
         [Fact]
