@@ -307,7 +307,7 @@ namespace Talrotro.FunctionBuilder.Model.DataModel {
       public override string GetStringValue() {
          return String.Format("{0}({1})",
             FunctionId,
-            String.Join(",", Parameters.Where(p => !p.IsUnassigned).Select(vp => vp.GetStringValue()).ToArray())); ;
+            String.Join(",", Parameters.Where(p => !p.IsUnassigned).Select(vp => vp.GetStringValue()).ToArray()));
       }
 
       public void RemoveContentlessParameters() {

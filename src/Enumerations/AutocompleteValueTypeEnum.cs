@@ -1,10 +1,10 @@
 namespace Talrotro.FunctionBuilder.Model.Enumerations
 {
+    /// <summary>
+    /// The kind of value offered for autocomplete on a text token.
+    /// </summary>
     public enum AutocompleteValueTypeEnum
     {
-        /// <summary>
-        /// The kind of value offered for autocomplete on a text token.
-        /// </summary>
         None = 0,
         FunctionId = 1,
         OptionalParameterId = 2,

@@ -1,10 +1,10 @@
 namespace Talrotro.FunctionBuilder.Model.Enumerations
 {
+    /// <summary>
+    /// Punctuation marks a literal token can stand for.
+    /// </summary>
     public enum FbLiteralTokenValueEnum
     {
-        /// <summary>
-        /// Punctuation marks a literal token can stand for.
-        /// </summary>
         None = 0,
         OpenFunction = 1,
         CloseFunction = 2,
